@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class BoostSpeedOnTouch : MonoBehaviour
+{
+	public float SpeedMultiplier = 1.5f;
+	public float UpperSpeedThreshold = 7.0f;
+	public float LowerSpeedThreshold = -7.0f;
+
+	/// <summary>
+	/// Pushes along x by SpeedMultiplier only while the result stays within the thresholds; e.g. vx
+	/// 3 gives impulse x 4.5, vx 6 gives none since 7.5 is not below 7.
+	/// </summary>
+	private void OnCollisionEnter2D(Collision2D collisionInfo)
+	{
+		if (collisionInfo.collider.GetComponent<Rigidbody2D>() != null)
+		{
+			Rigidbody2D attachedRigidBody = collisionInfo.collider.GetComponent<Rigidbody2D>();
+			float xVelocity = attachedRigidBody.velocity.x;
+			float yVelocity = attachedRigidBody.velocity.y;
+
+			float boostedXVelocity = xVelocity + SpeedMultiplier;
+			float boostedYVelocity = yVelocity + SpeedMultiplier;
+
+			// The impulse keeps the body's own y velocity as its y part; boostedYVelocity is not
+			// used.
+			Vector2 frictionImpulse = new Vector2(xVelocity, yVelocity);
+
+			if (xVelocity > 0)
+			{
+				if (boostedXVelocity < UpperSpeedThreshold)
+				{
+					frictionImpulse.x = boostedXVelocity;
+				}
+			}
+			else if (boostedXVelocity > LowerSpeedThreshold)
+			{
+				frictionImpulse.x = boostedXVelocity;
+			}
+
+			if(frictionImpulse.x != xVelocity)
+			{
+				attachedRigidBody.AddForce(frictionImpulse, ForceMode2D.Impulse);
+			}
+		}
+	}
+}
