@@ -80,9 +80,9 @@ namespace Assets.Data
             GameData temp_data = (GameData)formatter.Deserialize(file);
             file.Close();
 
-            data = new GameData(ContinueLevelIndex: temp_data.ContinueLevelIndex,
-                                LevelStats: temp_data.LevelStats,
-                                CurrentLanguage: temp_data.CurrentLanguage);
+            data = new GameData(continuelevelindex: temp_data.ContinueLevelIndex,
+                                levelstats: temp_data.LevelStats,
+                                lang: temp_data.CurrentLanguage);
         }
 
         /// <summary>
