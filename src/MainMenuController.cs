@@ -28,6 +28,9 @@ public class MainMenuController : MonoBehaviour {
         public Text SeasonDeaths;
         public Dropdown SeasonDropdown;
     };
+    public StatsSetup StatsSettings;
+    Vector3 StatsStartPosition;
+    bool IsStatsShown;
 
     // Holds all settngs of the credits pop up screen.
     [System.Serializable]
@@ -90,6 +93,8 @@ public class MainMenuController : MonoBehaviour {
         // directions of the credits slide.
         CreditsStartPosition = CreditsSettings.CreditsMenuElement.GetComponent<RectTransform>().anchoredPosition3D;
         CreditsSettings.CreditsMenuElement.SetActive(false);
+        StatsStartPosition = StatsSettings.StatsMenuElement.GetComponent<RectTransform>().anchoredPosition3D;
+        StatsSettings.StatsMenuElement.SetActive(false);
     }
 
     /// <summary>
@@ -169,6 +174,42 @@ public class MainMenuController : MonoBehaviour {
             // The element is deactivated only after it has slid back off screen.
             StartCoroutine(MoveMenuElement(On_Screen_End_Pos, Off_Screen_Start_Pos, CreditsSettings.CreditsMenuElement, 0.25f, true));
         }
+    }
+
+    /// <summary>
+    /// Toggles the Stats pop up, filled with the stored totals and the chosen season, along X to either 'on screen' or 'off screen' locations.
+    /// </summary>
+    public void ToggleStats()
+    {
+        Vector3 On_Screen_End_Pos = new Vector3(StatsSettings.OnScreenXPos, StatsStartPosition.y, 0);
+
+        if (!IsStatsShown)
+        {
+            IsStatsShown = true;
+            StatsSettings.TotalBombsUsed.text = string.Empty + StorageController.Instance.GetTotalBombsUsed();
+            StatsSettings.TotalStars.text = string.Empty + StorageController.Instance.GetTotalStars();
+            StatsSettings.TotalAttempts.text = string.Empty + StorageController.Instance.GetTotalAttempts();
+            StatsSettings.TotalDeaths.text = string.Empty + StorageController.Instance.GetTotalDeaths();
+            UpdateSeasonStats();
+            StatsSettings.StatsMenuElement.SetActive(true);
+            StartCoroutine(MoveMenuElement(StatsStartPosition, On_Screen_End_Pos, StatsSettings.StatsMenuElement, 0.25f));
+        } else
+        {
+            IsStatsShown = false;
+            StartCoroutine(MoveMenuElement(On_Screen_End_Pos, StatsStartPosition, StatsSettings.StatsMenuElement, 0.25f, true));
+        }
+    }
+
+    /// <summary>
+    /// Called by the season dropdown on a change: shows the chosen season's bombs, stars, attempts and deaths.
+    /// </summary>
+    public void UpdateSeasonStats()
+    {
+        int[] season = StorageController.Instance.GetSeasonStats(StatsSettings.SeasonDropdown.value);
+        StatsSettings.SeasonBombsUsed.text = string.Empty + season[0];
+        StatsSettings.SeasonStars.text = string.Empty + season[1];
+        StatsSettings.SeasonAttempts.text = string.Empty + season[2];
+        StatsSettings.SeasonDeaths.text = string.Empty + season[3];
     }
 
     /// <summary>

@@ -100,20 +100,20 @@ namespace Assets.Data
 
 		public void Quit()
 		{
-			// Groups of five build indexes return to menu scenes 2 to 5; other indexes do nothing.
-			if (levelIndex >= 6 && levelIndex <= 10)
+			// Each season's three build indexes return to its level list, scenes 2 to 5; other indexes do nothing.
+			if (levelIndex >= 6 && levelIndex <= 8)
 			{
 				SceneManager.LoadScene(2);
 			}
-			else if (levelIndex >= 11 && levelIndex <= 15)
+			else if (levelIndex >= 9 && levelIndex <= 11)
 			{
 				SceneManager.LoadScene(3);
 			}
-			else if (levelIndex >= 16 && levelIndex <= 20)
+			else if (levelIndex >= 12 && levelIndex <= 14)
 			{
 				SceneManager.LoadScene(4);
 			}
-			else if (levelIndex >= 21 && levelIndex <= 25)
+			else if (levelIndex >= 15 && levelIndex <= 17)
 			{
 				SceneManager.LoadScene(5);
 			}

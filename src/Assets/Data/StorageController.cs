@@ -101,9 +101,8 @@ namespace Assets.Data
         /// <param name="newValue"></param>
         public void SetContinueLevelIndex(int newValue)
         {
-            int LengthOfCampaign = TargetParCollection.TargetedPars.Count;
-
-            if (newValue < LengthOfCampaign)
+            // Levels are the build indices of TargetParCollection; past the last one it is 0.
+            if (TargetParCollection.TargetedPars.ContainsKey(newValue))
                 data.ContinueLevelIndex = newValue;
             else
                 data.ContinueLevelIndex = 0;
@@ -343,17 +342,17 @@ namespace Assets.Data
 
             switch (DropDownIndex)
             {
-                case 0: lowerbound = 5;
-                    upperbound = 20;
+                case 0: lowerbound = 6;
+                    upperbound = 8;
                     break;
-                case 1: lowerbound = 21;
-                    upperbound = 35;
+                case 1: lowerbound = 9;
+                    upperbound = 11;
                     break;
-                case 2: lowerbound = 36;
-                    upperbound = 50;
+                case 2: lowerbound = 12;
+                    upperbound = 14;
                     break;
-                case 3: lowerbound = 51;
-                    upperbound = 65;
+                case 3: lowerbound = 15;
+                    upperbound = 17;
                     break;
                 default: break;
             }
