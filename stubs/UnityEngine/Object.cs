@@ -92,7 +92,8 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+		public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
+		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
 		public static GameObject Find(string name) => Host.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
 	}
