@@ -43,8 +43,6 @@ public static class Scenes
 		return go;
 	}
 
-	public static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
-
 	public static Text Label(string name, int id = -1, int level = -1)
 	{
 		GameObject go = Make(name);
@@ -61,8 +59,8 @@ public static class Scenes
 	static void MainMenu()
 	{
 		Manager = Make("Game Manager");
-		Add<AudioSource>(Manager);
-		UnitySingleton singleton = Add<UnitySingleton>(Manager);
+		Manager.AddComponent<AudioSource>();
+		UnitySingleton singleton = Manager.AddComponent<UnitySingleton>();
 		singleton.CrossFadeDuration = 1;
 		singleton.BackgroundMusic = new[] { Clip("Spring theme"), Clip("Summer theme"), Clip("Fall theme"), Clip("Winter theme") };
 		Manager.SetActive(true);
@@ -70,14 +68,14 @@ public static class Scenes
 		GameObject credits = Make("Credits", 0, -1200);
 		GameObject stats = Make("Stats", -2000, 0);
 		GameObject menuObject = Make("Main Menu");
-		Menu = Add<MainMenuController>(menuObject);
+		Menu = menuObject.AddComponent<MainMenuController>();
 		Menu.CreditsSettings = new MainMenuController.CreditsSetup { CreditsMenuElement = credits, OnScreenYPos = 0 };
 		Menu.StatsSettings = new MainMenuController.StatsSetup
 		{
 			StatsMenuElement = stats, OnScreenXPos = 0,
 			TotalBombsUsed = Label("Total bombs"), TotalStars = Label("Total stars"), TotalAttempts = Label("Total attempts"), TotalDeaths = Label("Total deaths"),
 			SeasonBombsUsed = Label("Season bombs"), SeasonStars = Label("Season stars"), SeasonAttempts = Label("Season attempts"), SeasonDeaths = Label("Season deaths"),
-			SeasonDropdown = Add<Dropdown>(stats)
+			SeasonDropdown = stats.AddComponent<Dropdown>()
 		};
 		Menu.StatsSettings.SeasonDropdown.onValueChanged.AddListener(season => Menu.UpdateSeasonStats());
 		Menu.LanguageData = new MainMenuController.LanguageSetup
@@ -90,12 +88,12 @@ public static class Scenes
 		menuObject.SetActive(true);
 
 		GameObject sliders = Make("Volume");
-		Sliders = Add<AudioSliderController>(sliders);
+		Sliders = sliders.AddComponent<AudioSliderController>();
 		Sliders.MasterMixer = new AudioMixer();
 		Sliders.MasterMixer.exposed["musicVol"] = -10;
 		Sliders.MasterMixer.exposed["sfxVol"] = -5;
-		Sliders.MusicSlider = Add<Slider>(sliders);
-		Sliders.SfxSlider = Add<Slider>(sliders);
+		Sliders.MusicSlider = sliders.AddComponent<Slider>();
+		Sliders.SfxSlider = sliders.AddComponent<Slider>();
 		sliders.SetActive(true);
 	}
 
@@ -106,21 +104,21 @@ public static class Scenes
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject button = Make("Level " + (6 + i));
-			Buttons[i] = Add<ClickScript>(button);
+			Buttons[i] = button.AddComponent<ClickScript>();
 			Buttons[i].LevelIndex = 6 + i;
-			Stars[i] = Add<ButtonStarController>(button);
+			Stars[i] = button.AddComponent<ButtonStarController>();
 			Stars[i].BuildIndex = 6 + i;
-			Stars[i].starImages = new[] { Add<Image>(button), Add<Image>(button), Add<Image>(button) };
+			Stars[i].starImages = new[] { button.AddComponent<Image>(), button.AddComponent<Image>(), button.AddComponent<Image>() };
 			button.SetActive(true);
 		}
 
 		GameObject counter = Make("Star Counter");
-		Counter = Add<StarCounter>(counter);
-		Counter.StarCounterText = Add<Text>(counter);
+		Counter = counter.AddComponent<StarCounter>();
+		Counter.StarCounterText = counter.AddComponent<Text>();
 		counter.SetActive(true);
 
 		GameObject texts = Make("Texts");
-		Translate = Add<GenericTextTranslate>(texts);
+		Translate = texts.AddComponent<GenericTextTranslate>();
 		Translate.TextObjects = new[] { Label("Season", 5), Label("Level 1", 11, 1), Label("Level", 11) };
 		texts.SetActive(true);
 	}
@@ -130,18 +128,18 @@ public static class Scenes
 		Make("Game State").AddComponent<GameStateController>().gameObject.SetActive(true);
 
 		GameObject cameraObject = Make("Main Camera", 0, 0, "MainCamera");
-		Add<Camera>(cameraObject);
+		cameraObject.AddComponent<Camera>();
 		cameraObject.SetActive(true);
 
 		GameObject victoryObject = Make("Victory Screen", -960, 0);
-		Victory = Add<VictoryMenuController>(victoryObject);
+		Victory = victoryObject.AddComponent<VictoryMenuController>();
 		Victory.BombsUsedValueText = Label("Bombs used");
 		Victory.BestValueText = Label("Best");
 		Victory.GoalValueText = Label("Goal");
 		victoryObject.SetActive(true);
 
 		GameObject pauseObject = Make("Pause Menu", -960, 0);
-		Pause = Add<SlideInMenuController>(pauseObject);
+		Pause = pauseObject.AddComponent<SlideInMenuController>();
 		Pause.DisplayLevel = buildIndex - 5;
 		Pause.ParValueText = Label("Par");
 		Pause.BestValueText = Label("Best");
@@ -156,39 +154,39 @@ public static class Scenes
 		explosion.AddComponent<DestroyByTime>().Delay = 0.5f;
 
 		GameObject ball = Make("Ball", -4, 0, "Player");
-		Add<CircleCollider2D>(ball);
-		Add<Rigidbody2D>(ball);
-		Add<AudioSource>(ball);
-		Ball = Add<PlayerController>(ball);
+		ball.AddComponent<CircleCollider2D>();
+		ball.AddComponent<Rigidbody2D>();
+		ball.AddComponent<AudioSource>();
+		Ball = ball.AddComponent<PlayerController>();
 		Ball.SonicBombRange = 3;
 		Ball.SonicBombForce = 5;
 		Ball.SonicExplosion = explosion;
 		Ball.SonicExplosionSounds = new[] { Clip("Blast 1"), Clip("Blast 2") };
 		Ball.BallSpawnSound = Clip("Inflate");
 		Ball.BallDeathSound = Clip("Pop");
-		Ball.anim = Add<Animator>(ball);
+		Ball.anim = ball.AddComponent<Animator>();
 		ball.SetActive(true);
 
 		GameObject crate = Make("Crate", -2, 0);
-		Add<BoxCollider2D>(crate);
-		Crate = Add<Rigidbody2D>(crate);
+		crate.AddComponent<BoxCollider2D>();
+		Crate = crate.AddComponent<Rigidbody2D>();
 		crate.SetActive(true);
 
 		GameObject flag = Make("Flag", 6, 0);
-		Add<BoxCollider2D>(flag).isTrigger = true;
-		Flag = Add<FlagScript>(flag);
+		flag.AddComponent<BoxCollider2D>().isTrigger = true;
+		Flag = flag.AddComponent<FlagScript>();
 		Flag.VictorySounds = new[] { Clip("Great"), Clip("Good"), Clip("Done") };
-		Flag.anim = Add<Animator>(flag);
+		Flag.anim = flag.AddComponent<Animator>();
 		Flag.VictoryScreen = victoryObject;
 		flag.SetActive(true);
 
 		GameObject spikes = Make("Spikes", 0, -4, "Spike");
-		Add<BoxCollider2D>(spikes).isTrigger = true;
-		Hazard = Add<KillPlayerByTouch>(spikes);
+		spikes.AddComponent<BoxCollider2D>().isTrigger = true;
+		Hazard = spikes.AddComponent<KillPlayerByTouch>();
 		spikes.SetActive(true);
 
 		GameObject texts = Make("Texts");
-		Translate = Add<GenericTextTranslate>(texts);
+		Translate = texts.AddComponent<GenericTextTranslate>();
 		Translate.TextObjects = new[] { Label("Level", 11, buildIndex - 5), Label("Goal", 20), Label("Best", 21), Label("Bombs", 23) };
 		texts.SetActive(true);
 	}
