@@ -49,8 +49,6 @@ namespace UnityEngine
 			copy.SetActive(original.activeSelf);
 			return copy;
 		}
-
-		public override string ToString() => name;
 	}
 
 	public sealed class GameObject : Object

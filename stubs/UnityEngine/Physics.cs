@@ -26,7 +26,7 @@ namespace UnityEngine
 		public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>();
 	}
 
-	public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
+	public class CircleCollider2D : Collider2D { }
 	public class BoxCollider2D : Collider2D { }
 	public class PolygonCollider2D : Collider2D { }
 
