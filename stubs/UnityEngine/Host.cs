@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
-		static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
+		static readonly List<(GameObject obj, float at)> doomed = new List<(GameObject, float)>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		internal static int sceneIndex = -1, pendingScene = -1;
@@ -150,20 +150,12 @@ namespace UnityEngine
 				if (child.gameObject.activeSelf) Activate(child.gameObject, active);
 		}
 
-		internal static void Destroy(Object obj, float delay) => doomed.Add((obj, Time.time + delay));
+		/// <summary>The scripts destroy whole objects only.</summary>
+		internal static void Destroy(Object obj, float delay) => doomed.Add(((GameObject)obj, Time.time + delay));
 
-		static void Kill(Object obj)
+		static void Kill(GameObject go)
 		{
-			GameObject go = obj as GameObject;
-			if (obj.destroyed) return;
-			if (go is null)
-			{
-				Component c = (Component)obj;
-				if (c is Behaviour b && b.awoken && b.enabled && c.gameObject.activeInHierarchy) Send(b, "OnDisable");
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				return;
-			}
+			if (go.destroyed) return;
 			foreach (Transform child in go.transform.children.ToList()) Kill(child.gameObject);
 			foreach (Component c in go.components.ToList())
 			{
