@@ -47,8 +47,7 @@ public class BackgroundMusicController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reloading the same scene picks the track from the continue level rather than the scene
-	/// index.
+	/// A changed scene or a reload of the same one picks the track from the loaded scene's index.
 	/// </summary>
 	private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
 	{
@@ -59,7 +58,7 @@ public class BackgroundMusicController : MonoBehaviour
 		}
 		else
 		{
-			FindAndChangeTrack(StorageController.Instance.GetContinueLevelIndex());
+			FindAndChangeTrack(arg0.buildIndex);
 		}
 	}
 
@@ -129,12 +128,9 @@ public class BackgroundMusicController : MonoBehaviour
 
 	private void ChangeTrack(int trackIndex)
 	{
-		// First call with no clips always starts track 0 on the main source, whatever index was
-		// asked for.
 		if (mainSource.clip == null && secondSource.clip == null)
 		{
-			mainSource.clip = BackgroundMusic[0];
-			trackIndex = 0;
+			mainSource.clip = BackgroundMusic[trackIndex];
 			mainSource.Play();
 		}
 		else if (trackIndex != CurrentTrackIndex)

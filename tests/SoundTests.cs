@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.Data;
 using UnityEngine;
 using Xunit;
 
@@ -30,14 +31,18 @@ public class SoundTests : GameTest
 	}
 
 	[Fact]
-	public void ReloadingASceneChoosesTheTrackByTheContinuePoint()
+	public void FirstTrackFollowsTheContinuePointAndAReloadKeepsTheLevelsTrack()
 	{
 		Launch();
+		Storage.SetContinueLevelIndex(10);
+		StorageController.Save();
+		Launch();
 		Host.Frame();
+		AudioSource[] sources = UnitySingleton.Instance.gameObject.GetComponents<AudioSource>();
+		Assert.Equal("Summer theme", sources[0].clip.name);
 		Load(7);
-		Storage.SetContinueLevelIndex(15);
 		Load(7);
-		Assert.Equal("Winter theme", UnitySingleton.Instance.gameObject.GetComponents<AudioSource>()[1].clip.name);
+		Assert.Equal("Spring theme", sources[1].clip.name);
 	}
 
 	[Fact]
