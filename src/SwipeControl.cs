@@ -27,9 +27,6 @@ public class SwipeControl : MonoBehaviour {
 					startPos = touch.position;
 					swipeStartTime = Time.time;
 					break;
-				case TouchPhase.Moved:
-					couldBeSwipe = false;
-					break;
 				}
 
 				float swipeTime = Time.time - swipeStartTime;

@@ -194,18 +194,17 @@ public class LevelObjectTests : GameTest
 		Host.Frame();
 		string log = Log(() =>
 		{
-			Host.Touch(new Touch { phase = TouchPhase.Began, position = new Vector2(100, 0) });
-			Host.Frame();
-			Host.Touch(new Touch { phase = TouchPhase.Stationary, position = new Vector2(200, 0) });
-			Host.Frame();
-			Host.Touch(new Touch { phase = TouchPhase.Began, position = new Vector2(300, 0) });
-			Host.Frame();
-			Host.Touch(new Touch { phase = TouchPhase.Moved, position = new Vector2(100, 0) });
-			Host.Frame();
-			Host.Touch(new Touch { phase = TouchPhase.Began, position = new Vector2(300, 0) });
-			Host.Frame();
-			Host.Touch(new Touch { phase = TouchPhase.Ended, position = new Vector2(200, 0) });
-			Host.Frame();
+			foreach (float end in new[] { 640f, 360f })
+			{
+				Host.Touch(new Touch { phase = TouchPhase.Began, position = new Vector2(500, 0) });
+				Host.Frame();
+				Host.Touch(new Touch { phase = TouchPhase.Moved, position = new Vector2((500 + end) / 2, 0) });
+				Host.Frame();
+				Host.Touch(new Touch { phase = TouchPhase.Moved, position = new Vector2(end, 0) });
+				Host.Frame();
+				Host.Touch(new Touch { phase = TouchPhase.Ended, position = new Vector2(end, 0) });
+				Host.Frame();
+			}
 		});
 		Assert.Equal(new[] { "Right Swipe", "Left Swipe" }, log.Split('\n', System.StringSplitOptions.RemoveEmptyEntries));
 	}
