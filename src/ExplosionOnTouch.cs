@@ -82,6 +82,6 @@ public class ExplosionOnTouch : MonoBehaviour {
             }
         }
 
-        Destroy (gameObject, PreExplosionSound.length);
+        Destroy (gameObject, PreExplosionSound != null ? PreExplosionSound.length : 0);
     }
 }

@@ -129,6 +129,24 @@ public class LevelObjectTests : GameTest
 	}
 
 	[Fact]
+	public void BombWithNoFuseSoundIsRemovedAfterItsBlast()
+	{
+		Launch();
+		GameObject go = Scenes.Make("Bomb");
+		go.AddComponent<AudioSource>();
+		go.AddComponent<SpriteRenderer>();
+		go.AddComponent<PolygonCollider2D>();
+		ExplosionOnTouch bomb = go.AddComponent<ExplosionOnTouch>();
+		bomb.ExplosionAnimation = Host.Prefab("Boom");
+		bomb.PostExplosionSound = Scenes.Clip("Bang");
+		go.SetActive(true);
+		Host.Frame();
+		Host.Collide(Of(go.transform), Of(Body(0, 0)), Vector2.up);
+		Host.Frames(2, 0.25f);
+		Assert.True(go == null);
+	}
+
+	[Fact]
 	public void StopperHaltsTheBody()
 	{
 		Launch();
