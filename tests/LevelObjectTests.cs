@@ -21,6 +21,17 @@ public class LevelObjectTests : GameTest
 
 	static Collider2D Of(Component c) => c.GetComponent<Collider2D>();
 
+	static ExplosionOnTouch Bomb(float x)
+	{
+		GameObject go = Scenes.Make("Bomb", x, 0);
+		go.AddComponent<AudioSource>();
+		go.AddComponent<SpriteRenderer>();
+		go.AddComponent<PolygonCollider2D>();
+		ExplosionOnTouch bomb = go.AddComponent<ExplosionOnTouch>();
+		bomb.ExplosionAnimation = Host.Prefab("Boom");
+		return bomb;
+	}
+
 	[Fact]
 	public void BouncePadReflectsTheBody()
 	{
@@ -101,12 +112,8 @@ public class LevelObjectTests : GameTest
 	public void BombSlowsTheBallThenBlastsOnce()
 	{
 		Launch();
-		GameObject go = Scenes.Make("Bomb", 1, 0);
-		go.AddComponent<AudioSource>();
-		go.AddComponent<SpriteRenderer>();
-		go.AddComponent<PolygonCollider2D>();
-		ExplosionOnTouch bomb = go.AddComponent<ExplosionOnTouch>();
-		bomb.ExplosionAnimation = Host.Prefab("Boom");
+		ExplosionOnTouch bomb = Bomb(1);
+		GameObject go = bomb.gameObject;
 		bomb.PreExplosionSound = Scenes.Clip("Fuse", 0.5f);
 		bomb.BombRange = 2;
 		bomb.BombForce = 4;
@@ -132,12 +139,8 @@ public class LevelObjectTests : GameTest
 	public void BombWithNoFuseSoundIsRemovedAfterItsBlast()
 	{
 		Launch();
-		GameObject go = Scenes.Make("Bomb");
-		go.AddComponent<AudioSource>();
-		go.AddComponent<SpriteRenderer>();
-		go.AddComponent<PolygonCollider2D>();
-		ExplosionOnTouch bomb = go.AddComponent<ExplosionOnTouch>();
-		bomb.ExplosionAnimation = Host.Prefab("Boom");
+		ExplosionOnTouch bomb = Bomb(0);
+		GameObject go = bomb.gameObject;
 		bomb.PostExplosionSound = Scenes.Clip("Bang");
 		go.SetActive(true);
 		Host.Frame();
