@@ -7,8 +7,9 @@ public class BoostSpeedOnTouch : MonoBehaviour
 	public float LowerSpeedThreshold = -7.0f;
 
 	/// <summary>
-	/// Pushes along x by SpeedMultiplier only while the result stays within the thresholds; e.g. vx
-	/// 3 gives impulse x 4.5, vx 6 gives none since 7.5 is not below 7.
+	/// Pushes along x by SpeedMultiplier, in the body's own direction, only while the result stays
+	/// within the thresholds; e.g. vx 3 becomes 4.5, vx -3 becomes -4.5, vx 6 gets none since 7.5 is
+	/// not below 7.
 	/// </summary>
 	private void OnCollisionEnter2D(Collision2D collisionInfo)
 	{
@@ -18,11 +19,10 @@ public class BoostSpeedOnTouch : MonoBehaviour
 			float xVelocity = attachedRigidBody.velocity.x;
 			float yVelocity = attachedRigidBody.velocity.y;
 
-			float boostedXVelocity = xVelocity + SpeedMultiplier;
+			float boostedXVelocity = xVelocity + Mathf.Sign(xVelocity) * SpeedMultiplier;
 			float boostedYVelocity = yVelocity + SpeedMultiplier;
 
-			// The impulse keeps the body's own y velocity as its y part; boostedYVelocity is not
-			// used.
+			// The target velocity keeps the body's own y velocity; boostedYVelocity is not used.
 			Vector2 frictionImpulse = new Vector2(xVelocity, yVelocity);
 
 			if (xVelocity > 0)
@@ -39,7 +39,7 @@ public class BoostSpeedOnTouch : MonoBehaviour
 
 			if(frictionImpulse.x != xVelocity)
 			{
-				attachedRigidBody.AddForce(frictionImpulse, ForceMode2D.Impulse);
+				attachedRigidBody.AddForce((frictionImpulse - attachedRigidBody.velocity) * attachedRigidBody.mass, ForceMode2D.Impulse);
 			}
 		}
 	}
