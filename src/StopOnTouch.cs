@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Stops a colliding body dead by clearing both its linear velocity and its spin.
+/// Stops the player dead, the first time only, by clearing both its linear velocity and its spin.
 /// </summary>
 public class StopOnTouch : MonoBehaviour {
     private bool IsUsed;
 
     public void OnCollisionEnter2D(Collision2D other)
     {
-        if (other.gameObject.tag == "Player" || !IsUsed)
+        if (other.gameObject.tag == "Player" && !IsUsed)
         {
             Rigidbody2D player = other.gameObject.GetComponent<Rigidbody2D>();
             player.velocity = new Vector2(0, 0);
