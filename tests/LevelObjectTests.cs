@@ -58,13 +58,15 @@ public class LevelObjectTests : GameTest
 		Launch();
 		BoostSpeedOnTouch boost = Place<BoostSpeedOnTouch>("Boost");
 		boost.gameObject.AddComponent<BoxCollider2D>();
-		Rigidbody2D slow = Body(3, 1), fast = Body(6, 1), back = Body(-3, 0);
+		Rigidbody2D slow = Body(3, 1), fast = Body(6, 1), back = Body(-3, 0), fastBack = Body(-6, 1);
 		Host.Collide(Of(boost), Of(slow), Vector2.up);
 		Host.Collide(Of(boost), Of(fast), Vector2.up);
 		Host.Collide(Of(boost), Of(back), Vector2.up);
-		Assert.Equal(new Vector2(7.5f, 2), slow.velocity);
+		Host.Collide(Of(boost), Of(fastBack), Vector2.up);
+		Assert.Equal(new Vector2(4.5f, 1), slow.velocity);
 		Assert.Equal(new Vector2(6, 1), fast.velocity);
 		Assert.Equal(-4.5f, back.velocity.x);
+		Assert.Equal(new Vector2(-6, 1), fastBack.velocity);
 	}
 
 	[Fact]
@@ -155,11 +157,16 @@ public class LevelObjectTests : GameTest
 		Launch();
 		StopOnTouch stop = Place<StopOnTouch>("Stopper");
 		stop.gameObject.AddComponent<BoxCollider2D>();
-		Rigidbody2D ball = Body(4, 2, "Player");
+		Rigidbody2D crate = Body(3, 0), ball = Body(4, 2, "Player");
 		ball.angularVelocity = 30;
+		Host.Collide(Of(stop), Of(crate), Vector2.up);
 		Host.Collide(Of(stop), Of(ball), Vector2.up);
+		Assert.Equal(new Vector2(3, 0), crate.velocity);
 		Assert.Equal(new Vector2(0, 0), ball.velocity);
 		Assert.Equal(0, ball.angularVelocity);
+		ball.velocity = new Vector2(4, 2);
+		Host.Collide(Of(stop), Of(ball), Vector2.up);
+		Assert.Equal(new Vector2(4, 2), ball.velocity);
 	}
 
 	[Fact]
