@@ -27,6 +27,10 @@ public class BackgroundMusicController : MonoBehaviour
 		{
 			CurrentSceneIndex = StorageController.Instance.GetContinueLevelIndex();
 		}
+		else
+		{
+			CurrentSceneIndex = SceneManager.GetActiveScene().buildIndex;
+		}
 
 		mainSource = gameObject.GetComponent<AudioSource>();
 		mainSource.loop = true;
