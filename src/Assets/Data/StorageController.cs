@@ -77,7 +77,16 @@ namespace Assets.Data
             BinaryFormatter formatter = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/gamedata.dat", FileMode.Open);
 
-            GameData temp_data = (GameData)formatter.Deserialize(file);
+            GameData temp_data;
+            try
+            {
+                temp_data = (GameData)formatter.Deserialize(file);
+            }
+            catch (System.Runtime.Serialization.SerializationException)
+            {
+                // A corrupt save starts afresh, as a missing one does.
+                temp_data = new GameData();
+            }
             file.Close();
 
             data = new GameData(continuelevelindex: temp_data.ContinueLevelIndex,
