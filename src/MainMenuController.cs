@@ -258,7 +258,7 @@ public class MainMenuController : MonoBehaviour {
     {
         LanguageData.CurrentLanguage = LanguageData.LanguageEnum[LanguageData.CurrentIndex];
         // Saved at once, so the choice persists even if the menu is left straight away.
-        StorageController.Instance.SetCurrentLangage(LanguageData.CurrentLanguage);
+        StorageController.Instance.SetCurrentLanguage(LanguageData.CurrentLanguage);
         StorageController.Save();
         StartCoroutine(SwitchLanguageStrings());
     }

@@ -66,9 +66,9 @@ public class GameDataTests : GameTest
 		Storage.SetLevelStars(7, 2);
 		Storage.SetLevelStars(7, 1);
 		Storage.SetLevelStars(8, 3);
-		Assert.Equal(new[] { 1, 1, 2, 2 }, new[] { Storage.GetLevelAttempts(7), Storage.GetLevelDeaths(7), Storage.GetsLevelBombsUsed(7), Storage.GetLevelStars(7) });
+		Assert.Equal(new[] { 1, 1, 2, 2 }, new[] { Storage.GetLevelAttempts(7), Storage.GetLevelDeaths(7), Storage.GetLevelBombsUsed(7), Storage.GetLevelStars(7) });
 		Assert.Equal(new[] { 2, 1, 2, 5 }, new[] { Storage.GetTotalAttempts(), Storage.GetTotalDeaths(), Storage.GetTotalBombsUsed(), Storage.GetTotalStars() });
-		Assert.All(new[] { Storage.GetLevelAttempts(40), Storage.GetLevelDeaths(40), Storage.GetsLevelBombsUsed(40), Storage.GetLevelStars(40), Storage.GetBestLevelPar(40), Storage.GetTargetLevelPar(40) }, v => Assert.Equal(-1, v));
+		Assert.All(new[] { Storage.GetLevelAttempts(40), Storage.GetLevelDeaths(40), Storage.GetLevelBombsUsed(40), Storage.GetLevelStars(40), Storage.GetBestLevelPar(40), Storage.GetTargetLevelPar(40) }, v => Assert.Equal(-1, v));
 
 		Launch();
 		Assert.Equal(2, Storage.GetLevelStars(7));
@@ -108,7 +108,7 @@ public class GameDataTests : GameTest
 		Assert.NotSame(menu, Scenes.Menu);
 
 		Launch();
-		Assert.Equal(new[] { 0, 0, 0, 0, 0, 2 }, new[] { Storage.GetBestLevelPar(6), Storage.GetLevelStars(6), Storage.GetLevelAttempts(6), Storage.GetLevelDeaths(6), Storage.GetsLevelBombsUsed(6), Storage.GetTargetLevelPar(6) });
+		Assert.Equal(new[] { 0, 0, 0, 0, 0, 2 }, new[] { Storage.GetBestLevelPar(6), Storage.GetLevelStars(6), Storage.GetLevelAttempts(6), Storage.GetLevelDeaths(6), Storage.GetLevelBombsUsed(6), Storage.GetTargetLevelPar(6) });
 		Assert.Equal(2, Storage.GetContinueLevelIndex());
 	}
 

@@ -32,7 +32,7 @@ public class LevelTests : GameTest
 		Play(6);
 		Click(new Vector3(960, 540, 0));
 		Assert.Equal(1, PlayerController.GetBombsUsed());
-		Assert.Equal(1, Storage.GetsLevelBombsUsed(6));
+		Assert.Equal(1, Storage.GetLevelBombsUsed(6));
 		Assert.Equal(5, -Scenes.Crate.velocity.x, 3);
 		Assert.Equal(0, Scenes.Ball.GetComponent<Rigidbody2D>().velocity.x);
 		Assert.Equal(0, GameObject.Find("Sonic Explosion(Clone)").transform.position.x);

@@ -111,7 +111,7 @@ public class MenuTests : GameTest
 	public void SceneTextsAreTranslatedOneAFrameOnStart()
 	{
 		Launch();
-		Storage.SetCurrentLangage(ELanguage.FRENCH);
+		Storage.SetCurrentLanguage(ELanguage.FRENCH);
 		Load(1);
 		Host.Frame();
 		UnityEngine.UI.Text[] texts = Scenes.Translate.TextObjects;

@@ -61,7 +61,7 @@ namespace Assets.Data
 		{
 			int Target = StorageController.Instance.GetTargetLevelPar(levelIndex);
 			int Best = StorageController.Instance.GetBestLevelPar(levelIndex);
-			int BombsUsed = StorageController.Instance.GetsLevelBombsUsed(levelIndex);
+			int BombsUsed = StorageController.Instance.GetLevelBombsUsed(levelIndex);
 			int Stars = StorageController.Instance.GetLevelStars(levelIndex);
 			int Attempts = StorageController.Instance.GetLevelAttempts(levelIndex);
 			int Deaths = StorageController.Instance.GetLevelDeaths(levelIndex);

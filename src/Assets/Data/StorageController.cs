@@ -272,7 +272,7 @@ namespace Assets.Data
         /// </summary>
         /// <param name="level"></param>
         /// <returns></returns>
-        public int GetsLevelBombsUsed(int level)
+        public int GetLevelBombsUsed(int level)
         {
             if (data.LevelStats.ContainsKey(level))
                 return data.LevelStats[level].BombsUsed;
@@ -415,7 +415,7 @@ namespace Assets.Data
         /// Sets the current language in GameData
         /// </summary>
         /// <param name="lang"></param>
-        public void SetCurrentLangage(ELanguage lang)
+        public void SetCurrentLanguage(ELanguage lang)
         {
             data.CurrentLanguage = lang;
         }
