@@ -73,10 +73,10 @@ public class ExplosionOnTouch : MonoBehaviour {
             if (hit.collider != null) {
                 if (hit.collider.tag != "Ignore Explosion" && hit.rigidbody != null) {
                     Vector2 dir = new Vector2 (hit.transform.position.x, hit.transform.position.y) - BombPosition;
-                    float magnitude = (float)(dir.magnitude);
+                    float magnitude = dir.magnitude;
                     // Unit direction, so every body in range gets the same BombForce impulse
                     // regardless of distance; a hit at (3, 4) from the centre gives (0.6, 0.8).
-                    Vector2 normal = (Vector2)(dir / magnitude);
+                    Vector2 normal = dir / magnitude;
                     hit.rigidbody.AddForceAtPosition (normal * BombForce, hit.point, ForceMode2D.Impulse);
                 }
             }

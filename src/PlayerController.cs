@@ -153,8 +153,7 @@ public class PlayerController : MonoBehaviour {
 
         if (DrawDebugLines)
         {
-            Vector2 vector2 = new Vector2(pos.x, pos.y);
-            DebugExtension.DebugCircle(vector2, Vector3.forward, Color.green, SonicBombRange, 5f, false);
+            DebugExtension.DebugCircle(pos, Vector3.forward, Color.green, SonicBombRange, 5f, false);
         }
 
         if (SonicExplosionSounds.Length > 0)
@@ -182,10 +181,10 @@ public class PlayerController : MonoBehaviour {
                     if (hit.rigidbody != null)
                     {
                         Vector2 dir = new Vector2(hit.transform.position.x, hit.transform.position.y) - pos;
-                        float magnitude = (float)(dir.magnitude);
+                        float magnitude = dir.magnitude;
                         // Unit direction, so every body in range gets the same SonicBombForce
                         // impulse whatever its distance.
-                        Vector2 normal = (Vector2)(dir / magnitude);
+                        Vector2 normal = dir / magnitude;
                         hit.rigidbody.AddForceAtPosition(normal * SonicBombForce, hit.point, ForceMode2D.Impulse);
                     }
                 }
