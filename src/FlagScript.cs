@@ -77,12 +77,11 @@ public class FlagScript : MonoBehaviour {
 
         int currentLevel = SceneManager.GetActiveScene().buildIndex;
 
-        bool NewBest = StorageController.Instance.SetLevelBestPar(currentLevel, BombsUsed);
+        StorageController.Instance.SetLevelBestPar(currentLevel, BombsUsed);
         // A rating of -1 means no stars and no sound; otherwise the index also selects the clip,
         // so VictorySounds needs an entry for every rating returned.
         int VictoryIndex = StorageController.Instance.GetParRating(currentLevel, BombsUsed);
 
-        int stars = 0;
         if(VictoryIndex > -1)
         {
             // Play the sound accompening the "Rating" we got.
@@ -102,7 +101,6 @@ public class FlagScript : MonoBehaviour {
                     break;
             }
             StorageController.Save();
-            stars = StorageController.Instance.GetLevelStars(currentLevel);
         }
 
         // Show the victory screen =)
