@@ -20,26 +20,25 @@ public class BoostSpeedOnTouch : MonoBehaviour
 			float yVelocity = attachedRigidBody.velocity.y;
 
 			float boostedXVelocity = xVelocity + Mathf.Sign(xVelocity) * SpeedMultiplier;
-			float boostedYVelocity = yVelocity + SpeedMultiplier;
 
-			// The target velocity keeps the body's own y velocity; boostedYVelocity is not used.
-			Vector2 frictionImpulse = new Vector2(xVelocity, yVelocity);
+			// The target velocity keeps the body's own y velocity.
+			Vector2 targetVelocity = new Vector2(xVelocity, yVelocity);
 
 			if (xVelocity > 0)
 			{
 				if (boostedXVelocity < UpperSpeedThreshold)
 				{
-					frictionImpulse.x = boostedXVelocity;
+					targetVelocity.x = boostedXVelocity;
 				}
 			}
 			else if (boostedXVelocity > LowerSpeedThreshold)
 			{
-				frictionImpulse.x = boostedXVelocity;
+				targetVelocity.x = boostedXVelocity;
 			}
 
-			if(frictionImpulse.x != xVelocity)
+			if(targetVelocity.x != xVelocity)
 			{
-				attachedRigidBody.AddForce((frictionImpulse - attachedRigidBody.velocity) * attachedRigidBody.mass, ForceMode2D.Impulse);
+				attachedRigidBody.AddForce((targetVelocity - attachedRigidBody.velocity) * attachedRigidBody.mass, ForceMode2D.Impulse);
 			}
 		}
 	}
